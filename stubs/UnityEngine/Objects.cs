@@ -37,8 +37,7 @@ namespace UnityEngine
 			if (!obj)
 				return;
 			obj.destroyed = true;
-			GameObject gameObject = obj as GameObject;
-			if (gameObject != null)
+			if (obj is GameObject gameObject)
 			{
 				foreach (Component component in gameObject.components)
 					component.destroyed = true;
