@@ -30,12 +30,11 @@ static class Program
 		return gameObject.AddComponent<T>();
 	}
 
-	static Collider AddCollider(Component owner, float radius, bool isTrigger)
+	static void AddCollider(Component owner, float radius, bool isTrigger)
 	{
 		Collider collider = owner.gameObject.AddComponent<Collider>();
 		collider.radius = radius;
 		collider.isTrigger = isTrigger;
-		return collider;
 	}
 
 	static void AddLoadingStatus()

@@ -30,11 +30,6 @@ public class GameTests
 		return shark;
 	}
 
-	static bool Shows(string text)
-	{
-		return Engine.drawn.Any(d => d.text == text);
-	}
-
 	[Fact]
 	public void SharkChasesVisiblePlayerAndEatsThem()
 	{
@@ -42,12 +37,12 @@ public class GameTests
 		SceneFlowTests.Run(0.2f);
 		Assert.True(shark.isPursuingPlayer);
 		Assert.True(shark.audio.isPlaying);
-		Assert.True(Shows("The shark is after you!"));
+		Assert.True(SceneFlowTests.Shows("The shark is after you!"));
 		SceneFlowTests.Run(0.2f);
 		Assert.True((player.transform.position - shark.transform.position).sqrMagnitude < 64);
 		SceneFlowTests.Run(1);
 		Assert.True(player.gameIsOver);
-		Assert.True(Shows("The shark has eaten you! Game over."));
+		Assert.True(SceneFlowTests.Shows("The shark has eaten you! Game over."));
 	}
 
 	[Theory]
@@ -66,7 +61,7 @@ public class GameTests
 		player.gameIsOver = why == "over";
 		SceneFlowTests.Run(0.3f);
 		Assert.False(shark.isPursuingPlayer);
-		Assert.False(Shows("The shark is after you!"));
+		Assert.False(SceneFlowTests.Shows("The shark is after you!"));
 	}
 
 	[Fact]
@@ -128,7 +123,7 @@ public class GameTests
 			Engine.RunFrame(0.1f);
 		}
 		Assert.Equal(1, player.zeusBolts);
-		Assert.True(Shows("You have a Zeus bolt!"));
+		Assert.True(SceneFlowTests.Shows("You have a Zeus bolt!"));
 		Assert.Equal(new PlayedClip(bolt.collectSound, Vector3.zero), Engine.clipsPlayed.Single());
 		Assert.False(bolt.renderer.enabled || bolt.collider.enabled || bolt.particleSystem.enableEmission);
 		SceneFlowTests.Run(119, 1);
@@ -162,8 +157,8 @@ public class GameTests
 	{
 		Messenger.SetMessage("Hello");
 		SceneFlowTests.Run(4.9f);
-		Assert.True(Shows("Hello"));
+		Assert.True(SceneFlowTests.Shows("Hello"));
 		SceneFlowTests.Run(0.2f);
-		Assert.False(Shows("Hello"));
+		Assert.False(SceneFlowTests.Shows("Hello"));
 	}
 }

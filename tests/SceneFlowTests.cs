@@ -17,7 +17,7 @@ public class SceneFlowTests
 			Engine.RunFrame(frame);
 	}
 
-	static bool Shows(string text)
+	internal static bool Shows(string text)
 	{
 		return Engine.drawn.Any(d => d.text == text);
 	}

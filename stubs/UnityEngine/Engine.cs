@@ -103,7 +103,7 @@ namespace UnityEngine
 
 		public static float GetStreamProgressForLevel(string levelName)
 		{
-			return Engine.levels.First(level => level.name == levelName).progress;
+			return Engine.Level(levelName).progress;
 		}
 
 		public static bool CanStreamedLevelBeLoaded(string levelName)
@@ -227,7 +227,7 @@ namespace UnityEngine
 
 			if (levelToLoad != null)
 			{
-				Level level = levels.First(l => l.name == levelToLoad);
+				Level level = Level(levelToLoad);
 				levelToLoad = null;
 				foreach (GameObject gameObject in objects.ToList())
 				{
@@ -237,6 +237,11 @@ namespace UnityEngine
 				level.build();
 				Time.timeSinceLevelLoad = 0.0f;
 			}
+		}
+
+		internal static Level Level(string name)
+		{
+			return levels.First(level => level.name == name);
 		}
 
 		internal static IEnumerable<Collider> EnabledColliders()

@@ -39,13 +39,13 @@ namespace UnityEngine
 			obj.destroyed = true;
 			if (obj is GameObject gameObject)
 			{
-				foreach (Component component in gameObject.components)
-					component.destroyed = true;
+				foreach (Component part in gameObject.components)
+					part.destroyed = true;
 				Engine.objects.Remove(gameObject);
 			}
-			else if (obj is Component)
+			else if (obj is Component component)
 			{
-				((Component)obj).gameObject.components.Remove((Component)obj);
+				component.gameObject.components.Remove(component);
 			}
 		}
 
