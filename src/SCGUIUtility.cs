@@ -32,9 +32,9 @@ public class SCGUIUtility {
 	
 	public static void ShadowLabel(Rect rect, GUIContent content, string styleName) {
 		Rect shadowRect = new Rect(rect.x+3,rect.y+3,rect.width,rect.height);
-		// Swaps the image for the transparent texture so the black pass shows only text but keeps
-		// the same layout as the real label.
-		GUIContent tempContent = new GUIContent(content.text, SCGUIUtility.GetBlankTexture());
+		// Swaps any image for the transparent texture so the black pass shows only text; content
+		// without an image keeps none, so its shadow is laid out as the real label.
+		GUIContent tempContent = new GUIContent(content.text, content.image != null ? SCGUIUtility.GetBlankTexture() : null);
 		Color initialColor = GUI.color;
 		GUI.color = Color.black;
 		GUI.Label (shadowRect, tempContent, styleName);

@@ -30,7 +30,10 @@ public class SceneManager : MonoBehaviour
 			if (destroyMusic)
 			{
 				MenuMusic menuMusic = FindObjectOfType(typeof(MenuMusic)) as MenuMusic;
-				Destroy(menuMusic);
+				if (menuMusic != null)
+				{
+					Destroy(menuMusic.gameObject);
+				}
 			}
 			LoadLevel(scene);
 		}
@@ -65,8 +68,11 @@ public class SceneManager : MonoBehaviour
 					if (destroyMusic)
 					{
 						MenuMusic menuMusic = FindObjectOfType(typeof(MenuMusic)) as MenuMusic;
-						// Destroys only the MenuMusic component, not its GameObject.
-						Destroy(menuMusic);
+						// Destroys its whole GameObject, so the AudioSource there stops too.
+						if (menuMusic != null)
+						{
+							Destroy(menuMusic.gameObject);
+						}
 					}
 					LoadLevel(nextScene);
 				}

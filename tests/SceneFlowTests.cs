@@ -59,6 +59,7 @@ public class SceneFlowTests
 		SceneTransition fade = title.AddComponent<SceneTransition>();
 		title.AddComponent<LoadingStatusGUI>().showOverallStatus = false;
 		MenuMusic music = new GameObject("Music").AddComponent<MenuMusic>();
+		AudioSource source = music.gameObject.AddComponent<AudioSource>();
 
 		SceneManager.LoadScene("Game", true);
 		Run(1);
@@ -72,19 +73,24 @@ public class SceneFlowTests
 		Run(0.7f);
 		Assert.True(gameBuilt);
 		Assert.False(music);
+		Assert.False(source);
 	}
 
 	[Fact]
-	public void SceneChangeWithoutManagerLoadsAtOnceAndKeepsMusic()
+	public void SceneChangeWithoutManagerLoadsAtOnceKeepingMusicUnlessAsked()
 	{
 		bool titleBuilt = false;
 		Engine.levels.Add(new Level { name = "Title", progress = 1, build = () => titleBuilt = true });
 		MenuMusic music = new GameObject("Music").AddComponent<MenuMusic>();
+		AudioSource source = music.gameObject.AddComponent<AudioSource>();
 
 		SceneManager.LoadScene("Title");
 		Engine.RunFrame(0.1f);
 		Assert.True(titleBuilt);
 		Assert.True(music);
+
+		SceneManager.LoadScene("Title", true);
+		Assert.False(source);
 	}
 
 	[Fact]
