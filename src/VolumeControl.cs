@@ -20,12 +20,11 @@ public class VolumeControl : MonoBehaviour
 	
 	private void Update()
 	{
-		bool check = true;
 		showVolumeTimer -= Time.deltaTime;
 		if (Input.GetKeyDown(KeyCode.M))
 		{
 			// M toggles mute; the stored volume is kept, so unmuting restores it.
-			muted ^= check;
+			muted = !muted;
 			SetVolume();
 		}
 		
