@@ -162,7 +162,7 @@ static class ObjectUtility
 		return new IntVector3();
 	}
 	
-	internal static string ToString2(this Vector3 value)
+	internal static string ToStringFiveDecimals(this Vector3 value)
 	{
 		
 		// Five decimal places per component.

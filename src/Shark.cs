@@ -102,8 +102,8 @@ public class Shark : MonoBehaviour
 	
 	public bool PlayerInLOS()
 	{
-		Vector3 player_position = player.transform.position + Vector3.up;
-		Vector3 playerDirectionVector = player_position - eyes.transform.position;
+		Vector3 playerPosition = player.transform.position + Vector3.up;
+		Vector3 playerDirectionVector = playerPosition - eyes.transform.position;
 		Ray ray = new Ray(eyes.position, playerDirectionVector);
 		RaycastHit hit;
         if (Physics.Raycast(ray, out hit, 20.0f))

@@ -72,7 +72,7 @@ public class HelperTests
 		Assert.Equal(new IntVector3(), ((object)new Vector3(1, 2, 3)).ToIntVector3());
 		Assert.Equal(new IntVector3(1, 2, 3), ((object)new IntVector3(1, 2, 3)).ToIntVector3());
 		Assert.Throws<NullReferenceException>(() => ((object)null).ToInt());
-		Assert.Equal("(1.00000, -2.50000, 0.00000)", new Vector3(1, -2.5f, 0).ToString2());
+		Assert.Equal("(1.00000, -2.50000, 0.00000)", new Vector3(1, -2.5f, 0).ToStringFiveDecimals());
 		// Unlike Vector3Utility, the tolerance grows with the values.
 		Assert.True(ObjectUtility.Approximately(new Vector3(1000, 0, 0), new Vector3(1000.0001f, 0, 0)));
 		Assert.False(ObjectUtility.Approximately(new Vector3(1, 0, 0), new Vector3(1.001f, 0, 0)));
